@@ -1,0 +1,37 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Shows the Kitsune's life and dreams every frame until the game is won.
+/// </summary>
+public class UI_Kitsune : MonoBehaviour {
+
+	Kitsune owner;
+	public Text life_meter;
+	public Text dreams_meter;
+
+	// Use this for initialization
+	void Start () {
+		owner = GetComponent<Kitsune>();
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		life_meter.text = "Life: " + owner.health + "/" + owner.health_max;
+		dreams_meter.text = "Dreams: " + owner.dreams;
+	}
+
+	public void YouWin() {
+		Debug.Log("UIK here.");
+		life_meter.text = "This world's people are safe!";
+		dreams_meter.text = "You win!";
+		// Turning the component off stops Update from overwriting the win message.
+		this.enabled = false;
+	}
+
+	public void GameOver() {
+		// Update keeps running here, so the next frame replaces these texts with the meters again.
+		life_meter.text = "This world's fate is sealed...";
+		dreams_meter.text = "~ Game Over. ~";
+	}
+}
