@@ -109,6 +109,7 @@ public class Spells : MonoBehaviour {
 						GameObject.Find("StoryManager").GetComponent<GameManager>().NotifyGameOver(true);
 
 						tilemap.DestroyTilesOutsideRange(left, bottom, right, top);
+						tilemap.NotifyGameOver(true);
 						bFireball.SetActive(false);
 						bIronWallWorld.SetActive(false);
 						// Disabling this component stops spell keys and button updates after a

@@ -100,6 +100,8 @@ public class TileMap : MonoBehaviour {
 			// Calling CalculateScore writes the plain score to the display first, and this line
 			// then overwrites it with the doubled value.
 			score_display.text = "Score: " + CalculateScore() * 2;
+			// Update would rewrite the plain score on the next frame.
+			enabled = false;
 		} else {
 			Instantiate(fx_death, gate_sensor.transform.position, transform.rotation);
 		}

@@ -30,8 +30,9 @@ public class UI_Kitsune : MonoBehaviour {
 	}
 
 	public void GameOver() {
-		// Update keeps running here, so the next frame replaces these texts with the meters again.
 		life_meter.text = "This world's fate is sealed...";
 		dreams_meter.text = "~ Game Over. ~";
+		// As on a win, Update must not overwrite the message with the meters again.
+		this.enabled = false;
 	}
 }
