@@ -38,6 +38,7 @@ public class JobTests
 		Run("10");
 		Assert.Equal(new Vector2(1, -1), (Vector2)Fox.transform.position);
 		Assert.Equal(new Vector2(0, -1), Fox.facing);
+		Assert.Contains("(0.0, -1.0)", Run("l"));
 	}
 
 	[Fact]
@@ -65,6 +66,28 @@ public class JobTests
 		Assert.Contains("hit!", printed);
 		Run("300");
 		Assert.True(TileWorldTests.Harmony(map) > before);
+	}
+
+	[Fact]
+	public void Maho_lasts_two_seconds_unless_renewed_and_ends_on_touching_other_things()
+	{
+		Begin("Testbed");
+		Run("14 s");
+		Run("10");
+		Run("space");
+		GameObject orb = GameObject.Find("maho(Clone)");
+		orb.GetComponent<Rigidbody2D>().velocity = new Vector2(0, 0);
+		Run("80 space");
+		Assert.Contains(orb, Engine.objects);
+		orb.transform.position = GameObject.Find("MahoRegen").transform.position;
+		Run("60 space");
+		Assert.Contains(orb, Engine.objects);
+		Run("45 space");
+		Assert.DoesNotContain(orb, Engine.objects);
+		GameObject next = GameObject.Find("maho(Clone)");
+		next.transform.position = GameObject.Find("sign_maho").transform.position;
+		Run("space");
+		Assert.DoesNotContain(next, Engine.objects);
 	}
 
 	[Fact]
@@ -129,11 +152,16 @@ public class JobTests
 		int before = TileWorldTests.Harmony(map);
 		Run("500");
 		Assert.True(TileWorldTests.Harmony(map) < before);
+		SpawnDemon();
 		string printed = Capture(() => demon.TakeDamage(10));
 		Run("");
 		Assert.Contains("play demon_death", printed);
-		Assert.Equal(0, Find<SpawnDemons>("DemonSpawner").transform.childCount);
 		Assert.NotNull(GameObject.Find("fx_death(Clone)"));
+		Transform spawner = GameObject.Find("DemonSpawner").transform;
+		Assert.Equal(1, spawner.childCount);
+		SpawnDemon();
+		Assert.Equal(2, spawner.childCount);
+		Assert.Null(GameObject.Find("fx_death(Clone)"));
 	}
 
 	[Fact]

@@ -27,14 +27,15 @@ static class Play
 
 	public static Kitsune Fox { get { return Find<Kitsune>("Kitsune"); } }
 
-	/// <summary>Lets the spawner put up one demon at once, then stops it spawning more.</summary>
+	/// <summary>Lets the spawner put up one more demon at once, then stops it spawning more.</summary>
 	public static Foe SpawnDemon()
 	{
 		SpawnDemons spawner = Find<SpawnDemons>("DemonSpawner");
 		spawner.spawn_chance = 1000;
 		Run("152");
 		spawner.spawn_chance = 0;
-		return spawner.GetComponentsInChildren<Foe>()[0];
+		Foe[] demons = spawner.GetComponentsInChildren<Foe>();
+		return demons[demons.Length - 1];
 	}
 
 	public static string Capture(Action action)

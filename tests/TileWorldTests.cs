@@ -39,8 +39,10 @@ public class TileWorldTests
 	{
 		Begin("Overworld");
 		TileMap map = Find<TileMap>("TileMap");
-		Assert.Equal(new Vector2(6, 6), map.FindNearbyVulnerableTile(new Vector2(0, 0)));
-		Assert.Equal(new Vector2(10, 2), map.FindNearbyVulnerableTile(new Vector2(5, 0)));
+		map.HarmTile(new Vector2(5, 3), 3);
+		Run("");
+		// (5,2), one tile away, keeps three living neighbours; (4,2) and (6,2) tie, and the first scanned wins.
+		Assert.Equal(new Vector2(8, 4), map.FindNearbyVulnerableTile(new Vector2(5, 3)));
 	}
 
 	[Fact]
