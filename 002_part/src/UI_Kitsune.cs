@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Shows the Kitsune's life and dreams every frame until the game is won.
+/// Shows the Kitsune's life and dreams every frame until the game is won or lost.
 /// </summary>
 public class UI_Kitsune : MonoBehaviour {
 
