@@ -258,6 +258,7 @@ public class JobTests
 		Run("15");
 		Assert.NotNull(GameObject.Find("fx_heal(Clone)"));
 		Run("k");
+		Run("");
 		Assert.NotNull(GameObject.Find("melee_hit(Clone)"));
 		Run("100");
 		Assert.Null(GameObject.Find("melee_hit(Clone)"));

@@ -114,7 +114,8 @@ public class Foe : Character
 		Debug.Log("Dying!");
 		// The spawner is notified while the object still exists, before it is destroyed.
 		spawner.NotifyDemonWasKilled(gameObject);
-		sound_death.Play ();
+		// The source dies with this object, so the clip plays from a source of its own.
+		AudioSource.PlayClipAtPoint(sound_death.clip, transform.position);
 		Instantiate(fx_death, transform.position, transform.rotation);
 		Destroy(gameObject);
 	}

@@ -14,6 +14,11 @@ public class Kitsune : Character {
 	/// </summary>
 	public float movement_delay;
 	float movement_delay_max = 0.25f;
+	/// <summary>
+	/// K caught in Update, as a key press lasts one frame; the next physics step strikes once and
+	/// clears it.
+	/// </summary>
+	bool melee_pressed;
 	bool is_using_maho;
 	public float maho_force = 10f;
 
@@ -96,6 +101,15 @@ public class Kitsune : Character {
 		}
 
 		HandleInput();
+		melee_pressed = false;
+	}
+
+	void Update ()
+	{
+		if (paused == false && Input.GetKeyDown(KeyCode.K))
+		{
+			melee_pressed = true;
+		}
 	}
 
 	void HandleInput()
@@ -205,7 +219,7 @@ public class Kitsune : Character {
 				}
 			}
 
-			if (Input.GetKeyDown(KeyCode.K))
+			if (melee_pressed)
 			{
 				if (movement_delay <= float.Epsilon)
 				{

@@ -197,6 +197,7 @@ public class TileMap : MonoBehaviour {
 
 	public void HarmTile(Vector2 v, int damage) {
 		TileData td = tiles[(int)v.x, (int)v.y].GetComponent<TileData>();
+		int harmony_before = td.harmony;
 
 		td.ChangeHarmony(-damage);
 		Vector3 position = new Vector3(
@@ -205,8 +206,8 @@ public class TileMap : MonoBehaviour {
 		Instantiate(sfx_harm_land, position, transform.rotation);
 		vulnerable_tiles_cache_dirty = true;
 
-		// Destruction is reported only when harmony lands exactly on 0 after this hit.
-		if (td.harmony == 0) {
+		// Destruction is reported only when this hit brings harmony down to 0.
+		if (harmony_before > 0 && td.harmony == 0) {
 			spell_manager.NotifyTileDestroyed(position);
 		}
 	}

@@ -39,6 +39,11 @@ namespace UnityEngine
 		{
 			Console.WriteLine("play " + (clip == null ? name : clip.name));
 		}
+
+		public static void PlayClipAtPoint(AudioClip clip, Vector3 position)
+		{
+			Console.WriteLine("play " + clip.name);
+		}
 	}
 
 	public class Animator : Behaviour
