@@ -1,4 +1,0 @@
-// Plain stand-in, not Boo.Lang: the empty namespace that Die.cs names; nothing in it is called.
-namespace Boo.Lang.Runtime
-{
-}
