@@ -54,7 +54,7 @@ public class TileData : MonoBehaviour {
 	{
 		// The sprite key is the terrain name plus harmony, never below 1; e.g. "grass" at harmony
 		// 0 uses "grass1".
-		string tag = terrain + Mathf.Max(1, harmony).ToString();
-		sprite.sprite = tsc.GetSprite(tag);
+		string sprite_name = terrain + Mathf.Max(1, harmony).ToString();
+		sprite.sprite = tsc.GetSprite(sprite_name);
 	}
 }
