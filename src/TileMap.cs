@@ -131,7 +131,7 @@ public class TileMap : MonoBehaviour {
 
 		// Tiles sharing this terrain carry the wave onward; other terrain can be healed but never
 		// spreads it further.
-		string greenedish_terrain = tiles[(int)kitsune_coords.x,(int)kitsune_coords.y].GetComponent<TileData>().terrain;
+		string wave_terrain = tiles[(int)kitsune_coords.x,(int)kitsune_coords.y].GetComponent<TileData>().terrain;
 		tiles[(int)kitsune_coords.x,(int)kitsune_coords.y].GetComponent<TileData>().ChangeHarmony(1);
 		examined.Add(kitsune_coords);
 		old_edges.Add(kitsune_coords);
@@ -149,7 +149,7 @@ public class TileMap : MonoBehaviour {
 					if (!examined.Contains(candidate_tile)) {
 						examined.Add(candidate_tile);
 						if (tiles[(int)candidate_tile.x, (int)candidate_tile.y].GetComponent<TileData>().terrain ==
-								greenedish_terrain) {
+								wave_terrain) {
 							// Same terrain: a 25% chance heals it and stops it there; otherwise it
 							// is always healed and joins the next ring.
 							if (UnityEngine.Random.value < 0.25) {
@@ -269,7 +269,6 @@ public class TileMap : MonoBehaviour {
 
 		for (int y = 0; y < WORLD_SIZE_Y; y++) {
 			for (int x = 0; x < WORLD_SIZE_X; x++) {
-				Vector2 coords = new Vector2 (x, y);
 				int harmony = tiles [x, y].GetComponent<TileData> ().harmony;
 				score += harmony;
 			}
@@ -280,17 +279,14 @@ public class TileMap : MonoBehaviour {
 	}
 
 	private void FindVulnerableTiles() {
-		int score = 0;
 		vulnerable_tiles_cache.Clear ();
 		
 		for (int y = 0; y < WORLD_SIZE_Y; y++) {
 			for (int x = 0; x < WORLD_SIZE_X; x++) {
 				Vector2 coords = new Vector2 (x, y);
 				int harmony = tiles [x, y].GetComponent<TileData> ().harmony;
-				score += harmony;
 
 				// Blank tiles can't be destroyed further.
-				// Score still counts though - this is abundance.
 				if (harmony == 0) {
 					continue;
 				}
@@ -317,7 +313,7 @@ public class TileMap : MonoBehaviour {
 		// coroutine heal cannot run in the middle of it.
 		vulnerable_tiles_cache_dirty = false;
 
-		// We compute the score in this method just because it runs through each tile, anyway.
+		// The score is refreshed each time the cache is rebuilt.
 		CalculateScore ();
 	}
 
