@@ -282,13 +282,13 @@ public class Kitsune : Character {
 
 	public void Fireball()
 	{
-		GameObject leaf = Instantiate(spell_fireball, transform.position, transform.rotation) as GameObject;
-		AttackHit attack_script = leaf.GetComponent<AttackHit>();
+		GameObject fireball = Instantiate(spell_fireball, transform.position, transform.rotation) as GameObject;
+		AttackHit attack_script = fireball.GetComponent<AttackHit>();
 		attack_script.owner_tag = "Player";
 		attack_script.attack_power = 10;
 		attack_script.damage_type = "fire";
 		// A zero facing vector gives no force, so the projectile stays where it spawned.
-		leaf.GetComponent<Rigidbody2D>().AddForce(facing * 200);
+		fireball.GetComponent<Rigidbody2D>().AddForce(facing * 200);
 	}
 
 	override protected void Die()
